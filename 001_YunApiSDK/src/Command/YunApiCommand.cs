@@ -1,0 +1,81 @@
+using System;
+using System.Net.Http;
+using System.Text.Json;
+using System.Threading.Tasks;
+using YunApiSDK.Common;
+
+namespace YunApiSDK.Command
+{
+    public class YunApiCommand
+    {
+        protected readonly HttpClient httpClient;
+
+        public YunApiCommand(HttpClient httpClient)
+        {
+            this.httpClient = httpClient;
+        }
+
+        protected async Task<string> ExecutePostAsync(string router, HttpContent httpContent)
+        {
+            var apiResp = await httpClient.PostAsync(router, httpContent);
+            // Throws HttpRequestException on a non-success status before the body is read. Callers
+            // never see an error body.
+            apiResp.EnsureSuccessStatusCode();
+            return await apiResp.Content.ReadAsStringAsync();
+        }
+
+        protected async Task<string> ExecutePutAsync(string router, HttpContent httpContent)
+        {
+            var apiResp = await httpClient.PutAsync(router, httpContent);
+            apiResp.EnsureSuccessStatusCode();
+            return await apiResp.Content.ReadAsStringAsync();
+        }
+    }
+
+    public class YunApiCommand<T> : YunApiCommand
+    {
+        public YunApiCommand(HttpClient httpClient)
+            : base(httpClient)
+        {
+
+        }
+
+        /// <summary>
+        /// Hides the string-returning base method and parses the reply as a status and data
+        /// envelope. The reply names are matched without regard to case.
+        /// </summary>
+        protected async Task<Result<T>> ExecutePostAsync(string router, HttpContent httpContent)
+        {
+            var content = await base.ExecutePostAsync(router, httpContent);
+            // 赋值到结果当中
+            var options = new JsonSerializerOptions()
+            {
+                PropertyNamingPolicy = JsonNamingPolicy.CamelCase
+            };
+            // A fresh options object and converter are built on every call, so nothing is shared
+            // between requests.
+            options.Converters.Add(new ResultConverter<T>());
+            var result = JsonSerializer.Deserialize<Result<T>>(content, options);
+            return result;
+        }
+
+        /// <summary>
+        /// Parses the whole reply body as T directly, with no envelope and no converter.
+        /// </summary>
+        protected async Task<T> ExecutePost2Async(string router, HttpContent httpContent)
+        {
+            var content = await base.ExecutePostAsync(router, httpContent);
+            var options = new JsonSerializerOptions()
+            {
+                PropertyNamingPolicy = JsonNamingPolicy.CamelCase
+            };
+            var result = JsonSerializer.Deserialize<T>(content, options);
+            return result;
+        }
+
+        protected async Task<string> ExecutePutAsync(string router, HttpContent httpContent)
+        {
+            return await base.ExecutePutAsync(router, httpContent);
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace YunApiSDK.Common
+{
+    public class Extensions
+    {
+        public static long DateTimeToUnixTimestamp(DateTime time)
+        {
+            DateTime dateTimeStart = new DateTime(1970, 1, 1) + TimeZoneInfo.Local.BaseUtcOffset;
+            TimeSpan toNow1 = time - dateTimeStart;
+            return (long)toNow1.TotalSeconds;
+        }
+
+
+        public static string Md5(string msg)
+        {
+            StringBuilder sb = new StringBuilder();
+            using (MD5 md5 = MD5.Create())
+            {
+                byte[] buffer = Encoding.UTF8.GetBytes(msg);
+                byte[] md5Buffer = md5.ComputeHash(buffer);
+                foreach (byte md5item in md5Buffer)
+                {
+                    sb.Append(md5item.ToString("x2"));
+                }
+            }
+
+            string md5String = sb.ToString();
+
+            if (md5String.Trim().Length > 16)
+            {
+                return md5String.ToLower().Trim().Substring(8, 16);
+            }
+            else
+            {
+                return md5String.ToLower().Trim();
+            }
+        }
+
+        public static string EIPEncrypt(string pToEncrypt)
+        {
+            if (pToEncrypt.Length == 0) return pToEncrypt;
+            string m_keys = "CHANGEME";
+
+            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            byte[] inputByteArray = System.Text.Encoding.UTF8.GetBytes(pToEncrypt);
+            des.Key = System.Text.Encoding.ASCII.GetBytes(m_keys);
+            des.IV = System.Text.Encoding.ASCII.GetBytes(m_keys);
+            System.IO.MemoryStream ms0 = new System.IO.MemoryStream();
+            CryptoStream cs0 = new CryptoStream(ms0, des.CreateEncryptor(), System.Security.Cryptography.CryptoStreamMode.Write);
+            cs0.Write(inputByteArray, 0, inputByteArray.Length);
+            cs0.FlushFinalBlock();
+            StringBuilder ret0 = new StringBuilder();
+            byte[] b = ms0.ToArray();
+
+            foreach (byte bb in b)
+            {
+                ret0.AppendFormat("{0:X2}", bb);
+            }
+
+            return ret0.ToString();
+        }
+
+        /// <summary>
+        /// 生成数据的SHA256摘要。
+        /// </summary>
+        /// <param name="data">传入要生成摘要的数据。</param>
+        /// <returns>生成后的摘要</returns>
+        public static string SHA256Encrypt(string data)
+        {
+            byte[] SHA256Data = Encoding.UTF8.GetBytes(data);
+            byte[] Result = SHA256.Create().ComputeHash(SHA256Data);
+            var sb = new StringBuilder();
+            for (int i = 0; i < Result.Length; i++)
+            {
+                sb.Append(Result[i].ToString("X2"));
+            }
+            return sb.ToString();
+        }
+
+    }
+
+}

@@ -1,0 +1,7 @@
+namespace YunApiSDK.Model.Response
+{
+    public class BatchInsertTaskResponse
+    {
+        public int BatchNO { get; set; }
+    }
+}

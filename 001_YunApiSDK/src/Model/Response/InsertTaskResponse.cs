@@ -1,0 +1,7 @@
+namespace YunApiSDK.Model.Response
+{
+    public class InsertTaskResponse
+    {
+        public int TaskID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace YunApiSDK.Model.Response
+{
+    public class QueryMultiTaskResponse:BaseTaskResponse
+    {
+        public int TaskID { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace YunApiSDK.Model
+{
+    public class YunApiConfig
+    {
+        public string PartnerID { get; set; }
+        public string SecretKey { get; set; }
+        public string ApiServer { get; set; }
+    }
+}

@@ -1,0 +1,243 @@
+using Microsoft.Extensions.DependencyInjection;
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading.Tasks;
+using YunApiSDK.Common;
+using YunApiSDK.Command;
+using YunApiSDK.Model;
+using YunApiSDK.Model.Request;
+using YunApiSDK.Model.Response;
+using Microsoft.Extensions.Options;
+using Microsoft.Extensions.Configuration;
+
+namespace YunApiSDK
+{
+    public class YunApiClient:IDisposable
+    {
+        private readonly IHttpClientFactory httpClientFactory;
+        private readonly string partnerID;
+        private readonly string secretKey;
+        private readonly string apiUrl;
+
+        private readonly HttpClient client;
+        bool createClient = false;
+
+        public YunApiClient(string partnerID, string secretKey, string apiServer)
+        {
+            this.partnerID = partnerID;
+            this.secretKey = secretKey;
+
+            if (string.IsNullOrWhiteSpace(apiServer))
+            {
+                throw new ArgumentNullException("apiServer");
+            }
+            client = new HttpClient()
+            {
+                BaseAddress=new Uri(apiServer)
+            };
+            createClient = true;
+        }
+
+        public YunApiClient(IHttpClientFactory httpClientFactory,string partnerID, string secretKey, string apiServer)
+        {
+            if (string.IsNullOrWhiteSpace(apiServer))
+            {
+                throw new ArgumentNullException("apiServer");
+            }
+            this.httpClientFactory = httpClientFactory;
+            this.partnerID = partnerID;
+            this.secretKey = secretKey;
+            apiUrl = apiServer;
+        }
+
+        public YunApiClient(IHttpClientFactory httpClientFactory, IOptionsSnapshot<YunApiConfig> config)
+            :this(httpClientFactory, config.Value.PartnerID, config.Value.SecretKey, config.Value.ApiServer)
+        { }
+
+        public YunApiClient(HttpClient httpClient,string partnerID, string secretKey, string apiServer)
+        {
+            this.partnerID = partnerID;
+            this.secretKey = secretKey;
+
+            if (string.IsNullOrWhiteSpace(apiServer))
+            {
+                throw new ArgumentNullException("apiServer");
+            }
+            httpClient.BaseAddress = new Uri(apiServer);
+            client= httpClient;
+            
+        }
+        public async Task<Result<GetPresignedUrlResponse>> GetPresignedUploadUrlAsync(GetPresignedUrlRequest request)
+        {
+            return await new YunApiRequestCommand<GetPresignedUrlResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<string> UploadFileByNdsFileUrlAsync(string url, string filePath)
+        {
+            return await new UploadFileByTempUrlCommand(GetHttpClient(),url,filePath).ExecuteAsync();
+        }
+
+        public async Task<string> UploadFileByNdsFileUrlAsync(string url, Stream stream)
+        {
+            return await new UploadFileByTempUrlCommand(GetHttpClient(), url, stream).ExecuteAsync();
+        }
+
+         public async Task<Result<InsertTaskResponse>> InsertTaskAsync(InsertTaskRequest request)
+        {
+            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result<BatchInsertTaskResponse>> BatchInsertTaskAsync(BatchInsertTaskRequest request)
+        {
+            return await new YunApiRequestCommand<BatchInsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result<InsertTaskResponse>> InsertPartConvertAddTaskAsync(InsertPartConvertAddTaskRequest request)
+        {
+            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result<InsertTaskResponse>> InsertPartConvertUpdateTaskAsync(InsertPartConvertUpdateTaskRequest request)
+        {
+            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result<InsertTaskResponse>> InsertHtmlConvertTaskAsync(InsertHtmlConvertTaskRequest request)
+        {
+            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result<InsertTaskResponse>> InsertConvertFormatTaskAsync(InsertConvertFormatTaskRequest request)
+        {
+            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result> RemoveTaskAsync(RemoveTaskRequest request)
+        {
+            return await new YunApiRequestCommand<Result>(GetHttpClient(), request).Execute2Async();
+        }
+        
+
+        public async Task<Result<QueryTaskResponse>> QueryTaskAsync(QueryTaskRequest request)
+        {
+            return await new YunApiRequestCommand<QueryTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result<QueryTaskDetailResponse>> QueryTaskDetailAsync(QueryTaskDetailRequest request)
+        {
+            return await new YunApiRequestCommand<QueryTaskDetailResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result<System.Collections.Generic.List<ModelDataInfo>>> QueryTaskModelInfoAsync(QueryTaskModelInfoRequest request)
+        {
+            return await new YunApiRequestCommand<System.Collections.Generic.List<ModelDataInfo>>(GetHttpClient(),request).ExecuteAsync();
+        }
+
+        public async Task<Result<System.Collections.Generic.List<QueryMultiTaskResponse>>> QueryMultiTaskAsync(QueryMultiTaskRequest request)
+        {
+            return await new YunApiRequestCommand<System.Collections.Generic.List<QueryMultiTaskResponse>>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result<QueryBatchTaskResponse>> QueryBatchTaskAsync(QueryBatchTaskRequest request)
+        {
+            return await new YunApiRequestCommand<QueryBatchTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result<QueryTaskModelFeaturesResponse>> QueryTaskModelFeaturesAsync(QueryTaskModelFeaturesRequest request)
+        {
+            return await new YunApiRequestCommand<QueryTaskModelFeaturesResponse>(GetHttpClient(), request).ExecuteAsync();
+        }
+
+        public async Task<Result<GetShareDirInfoResponse>> GetShareDirInfoAsync()
+        {
+            return await new YunApiRequestCommand<GetShareDirInfoResponse>(GetHttpClient(), new GetShareDirInfoRequest()).ExecuteAsync();
+        }
+
+        public async Task<Result<GetFtpInfoResponse>> GetFtpInfoAsync()
+        {
+            return await new YunApiRequestCommand<GetFtpInfoResponse>(GetHttpClient(), new GetFtpInfoRequest()).ExecuteAsync();
+        }
+
+        public async Task<bool> DownloadNdsDataAsync(string fileUrl,string localPath,string fileName=null)
+        {
+            try
+            {
+                byte[] bytes = Convert.FromBase64String(fileUrl);
+
+                Uri uri = new Uri(Encoding.UTF8.GetString(bytes));
+                string sourcefileName = Path.GetFileName(uri.LocalPath);
+
+                using (var httpResponse = await GetHttpClient().GetAsync(uri))
+                {
+                    if (!httpResponse.IsSuccessStatusCode) return false;
+                    string destFilePath = CombineWithinFolder(localPath, string.IsNullOrWhiteSpace(fileName) ? sourcefileName : fileName);
+                    if (File.Exists(destFilePath))
+                    {
+                        File.Delete(destFilePath);
+                    }
+                    using (Stream fileStream = await httpResponse.Content.ReadAsStreamAsync())
+                    {
+                        using (FileStream outFileStream = File.Create(destFilePath))
+                        {
+                            await fileStream.CopyToAsync(outFileStream);
+                        }
+                    }
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+           
+        }
+
+        private static string CombineWithinFolder(string folder, string name)
+        {
+            if (folder == null) throw new ArgumentNullException("localPath");
+            string basePath = Path.GetFullPath(folder.Length == 0 ? "." : folder);
+            string fullPath = Path.GetFullPath(Path.Combine(basePath, name));
+            string prefix = basePath.EndsWith(Path.DirectorySeparatorChar.ToString()) ? basePath : basePath + Path.DirectorySeparatorChar;
+            if (!fullPath.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
+                throw new ArgumentException("文件名不合法", "fileName");
+            return fullPath;
+        }
+
+        private HttpClient GetHttpClient()
+        {
+            if (client != null)
+            {
+                ProcessHttpHeader(client);
+                return client;
+            }
+            if(httpClientFactory ==null)
+                throw new ArgumentNullException("httpClientFactory");
+
+            var httpClient = httpClientFactory.CreateClient();
+            httpClient.BaseAddress = new Uri(apiUrl);
+            ProcessHttpHeader(httpClient);
+            return httpClient;
+        }
+
+        private void ProcessHttpHeader(HttpClient httpClient)
+        {
+            httpClient.DefaultRequestHeaders.Clear();
+            httpClient.DefaultRequestHeaders.Add("partnerID", partnerID);
+
+            string timeStampData = Extensions.DateTimeToUnixTimestamp(DateTime.Now).ToString();
+            
+            httpClient.DefaultRequestHeaders.Add("timeStampData", timeStampData);
+            string shaKeyData = Extensions.SHA256Encrypt(partnerID + secretKey + timeStampData);
+            httpClient.DefaultRequestHeaders.Add("shaKeyData", shaKeyData);
+        }
+
+        public void Dispose()
+        {
+            if (createClient)
+                client?.Dispose();
+        }
+    }
+}
