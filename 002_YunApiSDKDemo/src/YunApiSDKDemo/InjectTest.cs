@@ -2,9 +2,9 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
-using Microsoft.Extensions.Options;
+using System.Net.Http;
 using YunApiSDK;
-using YunApiSDK.Option;
+using YunApiSDK.Model;
 
 namespace YunApiSDKDemo
 {
@@ -22,22 +22,21 @@ namespace YunApiSDKDemo
         {
             Console.WriteLine("Use the configuration of the configuration file to inject your config：");
 
-            YunApiClientConfiguration yunApiClientConfiguration = new YunApiClientConfiguration();
-            // The path is relative to the working directory and uses a backslash, so the file has
-            // to sit under configs beside where the process starts.
+            YunApiConfig yunApiClientConfiguration = new YunApiConfig();
+            // The path is relative to the program's own folder, where the build copies
+            // configs/server.json.
             IConfiguration installDemoConfigure = new ConfigurationBuilder()
-                .AddJsonFile($"configs\\server.json")
+                .AddJsonFile($"configs/server.json")
                 .Build();
             // Bind fills only the keys the section holds, and properties the file leaves out keep
             // their defaults.
             installDemoConfigure
                 .GetSection("YunApiClientConfiguration")
                 .Bind(yunApiClientConfiguration);
-            YunApiClient yunApiClient = new YunApiClient(yunApiClientConfiguration);
+            YunApiClient yunApiClient = new YunApiClient(yunApiClientConfiguration.PartnerID, yunApiClientConfiguration.SecretKey, yunApiClientConfiguration.ApiServer);
             YunApiTest test = new YunApiTest();
-            // This callback URL goes to Test, but Test only prints config.CallbackURL, which comes
-            // from the file.
-            await test.Test(yunApiClient, "http://test.sdk.example/Home/NetSDKCallBack/");
+            // The callback URL comes from the file.
+            await test.Test(yunApiClient, yunApiClientConfiguration, installDemoConfigure["YunApiClientConfiguration:CallbackURL"]);
             await test.QueryTaskAsync(yunApiClient);
         }
 
@@ -48,18 +47,18 @@ namespace YunApiSDKDemo
         public async Task TestWithNoConfiguration()
         {
             Console.WriteLine("Use code injection：");
-            // Options.Create wraps the object as IOptions, which is the constructor overload used
-            // here, as opposed to the plain configuration object.
-            var option = Options.Create(new YunApiClientConfiguration()
+            // The HttpClient handed in carries the timeout.
+            var option = new YunApiConfig()
             {
-                ServerAddress = Constants.SERVERADDRESS, //注册地址
-                TimeoutSecond = 40, //自定义访问一个URL的超时时间,单位是秒(可以省略,默认为40)
-                CallbackURL = Constants.CALLBACKURL, // 		设置接收回调;
-            });
+                PartnerID = Constants.PARTNERID,
+                SecretKey = Constants.PARTNETKEY,
+                ApiServer = Constants.SERVERADDRESS, //注册地址
+            };
+            var httpClient = new HttpClient() { Timeout = TimeSpan.FromSeconds(40) }; //自定义访问一个URL的超时时间(可以省略,默认为100秒)
 
-            YunApiClient yunApiClient = new YunApiClient(option);
+            YunApiClient yunApiClient = new YunApiClient(httpClient, option.PartnerID, option.SecretKey, option.ApiServer);
             YunApiTest test = new YunApiTest();
-            await test.Test(yunApiClient, Constants.CALLBACKURL);
+            await test.Test(yunApiClient, option, Constants.CALLBACKURL);
             await test.QueryTaskAsync(yunApiClient);
         }
         /// <summary>
@@ -69,15 +68,16 @@ namespace YunApiSDKDemo
         public async Task TestWithNoConfiguration2()
         {
             Console.WriteLine("Use code injection2：");
-            // This version leaves out TimeoutSecond, so the configuration default applies.
-            var option = Options.Create(new YunApiClientConfiguration()
+            // This version leaves out the timeout, so HttpClient's default applies.
+            var option = new YunApiConfig()
             {
-                ServerAddress = Constants.SERVERADDRESS, //注册地址
-                CallbackURL = Constants.CALLBACKURL, // 		设置接收回调
-            });
-            YunApiClient yunApiClient = new YunApiClient(option);
+                PartnerID = Constants.PARTNERID,
+                SecretKey = Constants.PARTNETKEY,
+                ApiServer = Constants.SERVERADDRESS, //注册地址
+            };
+            YunApiClient yunApiClient = new YunApiClient(option.PartnerID, option.SecretKey, option.ApiServer);
             YunApiTest test = new YunApiTest();
-            await test.Test(yunApiClient, Constants.CALLBACKURL);
+            await test.Test(yunApiClient, option, Constants.CALLBACKURL);
             await test.QueryTaskAsync(yunApiClient);
         }
     }

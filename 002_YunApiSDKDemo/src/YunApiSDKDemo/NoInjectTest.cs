@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
 using YunApiSDK;
-using YunApiSDK.Option;
+using YunApiSDK.Model;
 
 namespace YunApiSDKDemo
 {
@@ -21,17 +21,17 @@ namespace YunApiSDKDemo
         {
             Console.WriteLine("Use the configuration of the configuration file to inject your config：");
 
-            YunApiClientConfiguration yunApiClientConfiguration = new YunApiClientConfiguration();
+            YunApiConfig yunApiClientConfiguration = new YunApiConfig();
             IConfiguration installDemoConfigure = new ConfigurationBuilder()
-                .AddJsonFile($"configs\\server.json")
+                .AddJsonFile($"configs/server.json")
                 .Build();
             installDemoConfigure
                 .GetSection("YunApiClientConfiguration")
                 .Bind(yunApiClientConfiguration);
-            // This passes the bound object directly, not wrapped in IOptions.
-            YunApiClient yunApiClient = new YunApiClient(yunApiClientConfiguration);
+            // This passes the bound values directly, not wrapped in IOptions.
+            YunApiClient yunApiClient = new YunApiClient(yunApiClientConfiguration.PartnerID, yunApiClientConfiguration.SecretKey, yunApiClientConfiguration.ApiServer);
             YunApiTest test = new YunApiTest();
-            await test.Test(yunApiClient, "http://test.sdk.example/Home/NetSDKCallBack/");
+            await test.Test(yunApiClient, yunApiClientConfiguration, installDemoConfigure["YunApiClientConfiguration:CallbackURL"]);
             await test.QueryTaskAsync(yunApiClient);
         }
     }

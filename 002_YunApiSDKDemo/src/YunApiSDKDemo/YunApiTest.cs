@@ -4,62 +4,60 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using YunApiSDK;
-using YunApiSDK.Model.ConvertAPI.Request;
-using YunApiSDK.Model.ConvertAPI.Response;
-using YunApiSDK.Model.FileUploadAPI.Request;
-using YunApiSDK.Model.FileUploadAPI.Response;
-using YunApiSDK.Model.QueryAPI.Request;
-using YunApiSDK.Model.QueryAPI.Response;
+using YunApiSDK.Model;
+using YunApiSDK.Model.Request;
+using YunApiSDK.Model.Response;
 
 namespace YunApiSDKDemo
 {
     public partial class YunApiTest
     {
+        int taskid;
+
         /// <summary>
         /// This stores the created task id in taskid, which QueryTaskAsync reads later, so Test has
         /// to run first on the same instance.
         /// </summary>
-        public async Task Test(YunApiClient yunapiClient, string callbackUrl)
+        public async Task Test(YunApiClient yunapiClient, YunApiConfig config, string callbackUrl)
         {
-            Console.WriteLine("PartnerId:" + yunapiClient.config.PartnerId);
-            Console.WriteLine("ServerAddress:" + yunapiClient.config.ServerAddress);
-            Console.WriteLine("CallbackURL:" + yunapiClient.config.CallbackURL);
+            Console.WriteLine("PartnerId:" + config.PartnerID);
+            Console.WriteLine("ServerAddress:" + config.ApiServer);
+            Console.WriteLine("CallbackURL:" + callbackUrl);
 
             //1.调用转换与文件上传接口
             string filePath = $"test.zip";
             // The upload request is built only to print its URL and is never executed.
-            var uploadRequest = new UploadTaskRequest(yunapiClient.config)
+            var uploadRequest = new GetPresignedUrlRequest()
             {
-                FileType = new List<string>() { Path.GetFileName(filePath) },
-                Encoding = 1,
+                FileName = Path.GetFileName(filePath),
             };
             Console.WriteLine($"-----------------------------------------------------");
-            Console.WriteLine($"文件上传URL：" + uploadRequest.FileTaskUploadURL);
+            Console.WriteLine($"文件上传URL：" + uploadRequest.Action);
             Console.WriteLine();
 
             //调用转换接口，主要用于指定转换之后的文件类型，转换方式，压缩级别等参数,返回成功的时候会返回OSS文件地址
-            var ConvertTaskRequest = new ConvertTaskRequest(yunapiClient.config)
+            var ConvertTaskRequest = new InsertConvertFormatTaskRequest()
             {
-                FileName = "doc.docx",
-                FileType = "pdf",
+                InputFiles = "doc.docx",
+                OutputExt = "pdf",
+                ReturnURL = callbackUrl,
             };
             Console.WriteLine($"-----------------------------------------------------");
-            Console.WriteLine($"任务创建URL：" + ConvertTaskRequest.TaskCreateURL);
+            Console.WriteLine($"任务创建URL：" + ConvertTaskRequest.Action);
 
             // response.Data is null when the call fails or the body can't be deserialised.
-            var response = await yunapiClient.Client.ExecuteAsync<ConvertTaskResult>(ConvertTaskRequest);
-            ConvertTaskResult result = response.Data;
+            var response = await yunapiClient.InsertConvertFormatTaskAsync(ConvertTaskRequest);
+            InsertTaskResponse result = response.Data;
             //返回ServerAddress,TaskId,State,OSSUrl,Code等属性
             if (result != null)
             {
-                taskid = result.TaskId;
-                Console.WriteLine("Task create success,taskId:" + result.TaskId);
-                Console.WriteLine($"State corresponds to Constant: {result.StateDesc}");
+                taskid = result.TaskID;
+                Console.WriteLine("Task create success,taskId:" + result.TaskID);
+                Console.WriteLine($"State corresponds to Constant: {response.Status?.Msg}");
             }
             else
             {
-                // result is always null at this point, so both fields print empty.
-                Console.WriteLine("ErrorCode:" + result?.Code + "--" + "ErrorMsg:" + result?.Msg);
+                Console.WriteLine("ErrorCode:" + response.Status?.Code + "--" + "ErrorMsg:" + response.Status?.Msg);
                 return;
             }
         }
@@ -68,15 +66,15 @@ namespace YunApiSDKDemo
         {
             //2.任务处理结果查询接口
             //调用查询接口，获取转换是否成功，以及成功之后文件访问的链接
-            QueryRequest request = new QueryRequest(yunapiClient.config, taskid);
+            QueryTaskRequest request = new QueryTaskRequest() { TaskID = taskid };
 
-            var response = await yunapiClient.Client.ExecuteAsync<QueryResult>(request);
-            QueryResult queryResult = response.Data;
+            var response = await yunapiClient.QueryTaskAsync(request);
+            QueryTaskResponse queryResult = response.Data;
             //返回ServerAddress,TaskId,State,OSSUrl,Code等属性
             if (queryResult != null)
             {
-                Console.WriteLine($"OSSUrl:{queryResult.OSSUrl}");
-                Console.WriteLine($"State corresponds to Constant: {queryResult.StateDesc}");
+                Console.WriteLine($"OSSUrl:{queryResult.OutputFiles}");
+                Console.WriteLine($"State corresponds to Constant: {queryResult.Status}");
             }
             // This blocks until Enter is pressed, so each demo waits for input.
             Console.ReadLine();
