@@ -95,16 +95,13 @@ namespace YunApiSDK.Command
             }
             finally
             {
-                // Only the file stream opened by GetStream is disposed here. This check on
-                // filePath must match the branch GetStream takes.
+                // Only the file stream opened by GetStream is disposed here, with the StreamContent
+                // that wraps it. This check on filePath must match the branch GetStream takes.
                 if (!string.IsNullOrWhiteSpace(filePath))
                 {
                     fileSteam.Dispose();
+                    fileSteamContent.Dispose();
                 }
-
-                // Disposing StreamContent also disposes the stream it wraps, including a caller's
-                // stream.
-                fileSteamContent.Dispose();
             }
         }
 

@@ -8,7 +8,7 @@ namespace YunApiSDK.Common
 {
     /// <summary>
     /// Reads a reply object holding a status and data. When the data is a plain string rather than
-    /// an object, the string becomes the status message.
+    /// an object or an array, the string becomes the status message.
     /// </summary>
     public class ResultConverter<T> : JsonConverter<Result<T>>
     {
@@ -45,7 +45,7 @@ namespace YunApiSDK.Common
                     }
                     else if (propName.Equals("Data", StringComparison.OrdinalIgnoreCase))
                     {
-                        if (reader.TokenType == JsonTokenType.StartObject)
+                        if (reader.TokenType == JsonTokenType.StartObject || reader.TokenType == JsonTokenType.StartArray)
                         {
                             data = JsonSerializer.Deserialize<T>(ref reader, options);
                         }
