@@ -147,7 +147,7 @@ namespace YunApiServer
                     var ids = form["taskList"].ToString().Split(',', ';', StringSplitOptions.RemoveEmptyEntries).Select(ParseInt).ToList();
                     if (ids.Count == 0 || ids.Any(id => !tasks.ContainsKey(id))) return Refuse(404, "任务不存在");
                     if (action == "QueryMultiTask")
-                        return Ok(ids.Select(id => tasks[id]));
+                        return Ok(ids.Select(id => tasks[id]).ToList());
                     ids.ForEach(id => tasks.Remove(id));
                     return Ok(null);
                 case "GetFtpInfo":
