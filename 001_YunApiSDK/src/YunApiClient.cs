@@ -2,6 +2,7 @@ using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.IO;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
@@ -72,93 +73,93 @@ namespace YunApiSDK
         }
         public async Task<Result<GetPresignedUrlResponse>> GetPresignedUploadUrlAsync(GetPresignedUrlRequest request)
         {
-            return await new YunApiRequestCommand<GetPresignedUrlResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<GetPresignedUrlResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<string> UploadFileByNdsFileUrlAsync(string url, string filePath)
         {
-            return await new UploadFileByTempUrlCommand(GetHttpClient(),url,filePath).ExecuteAsync();
+            return await new UploadFileByTempUrlCommand(GetHttpClient(),url,filePath) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<string> UploadFileByNdsFileUrlAsync(string url, Stream stream)
         {
-            return await new UploadFileByTempUrlCommand(GetHttpClient(), url, stream).ExecuteAsync();
+            return await new UploadFileByTempUrlCommand(GetHttpClient(), url, stream) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
          public async Task<Result<InsertTaskResponse>> InsertTaskAsync(InsertTaskRequest request)
         {
-            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<BatchInsertTaskResponse>> BatchInsertTaskAsync(BatchInsertTaskRequest request)
         {
-            return await new YunApiRequestCommand<BatchInsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<BatchInsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<InsertTaskResponse>> InsertPartConvertAddTaskAsync(InsertPartConvertAddTaskRequest request)
         {
-            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<InsertTaskResponse>> InsertPartConvertUpdateTaskAsync(InsertPartConvertUpdateTaskRequest request)
         {
-            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<InsertTaskResponse>> InsertHtmlConvertTaskAsync(InsertHtmlConvertTaskRequest request)
         {
-            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<InsertTaskResponse>> InsertConvertFormatTaskAsync(InsertConvertFormatTaskRequest request)
         {
-            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result> RemoveTaskAsync(RemoveTaskRequest request)
         {
-            return await new YunApiRequestCommand<Result>(GetHttpClient(), request).Execute2Async();
+            return await new YunApiRequestCommand<Result>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.Execute2Async();
         }
         
 
         public async Task<Result<QueryTaskResponse>> QueryTaskAsync(QueryTaskRequest request)
         {
-            return await new YunApiRequestCommand<QueryTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<QueryTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<QueryTaskDetailResponse>> QueryTaskDetailAsync(QueryTaskDetailRequest request)
         {
-            return await new YunApiRequestCommand<QueryTaskDetailResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<QueryTaskDetailResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<System.Collections.Generic.List<ModelDataInfo>>> QueryTaskModelInfoAsync(QueryTaskModelInfoRequest request)
         {
-            return await new YunApiRequestCommand<System.Collections.Generic.List<ModelDataInfo>>(GetHttpClient(),request).ExecuteAsync();
+            return await new YunApiRequestCommand<System.Collections.Generic.List<ModelDataInfo>>(GetHttpClient(),request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<System.Collections.Generic.List<QueryMultiTaskResponse>>> QueryMultiTaskAsync(QueryMultiTaskRequest request)
         {
-            return await new YunApiRequestCommand<System.Collections.Generic.List<QueryMultiTaskResponse>>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<System.Collections.Generic.List<QueryMultiTaskResponse>>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<QueryBatchTaskResponse>> QueryBatchTaskAsync(QueryBatchTaskRequest request)
         {
-            return await new YunApiRequestCommand<QueryBatchTaskResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<QueryBatchTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<QueryTaskModelFeaturesResponse>> QueryTaskModelFeaturesAsync(QueryTaskModelFeaturesRequest request)
         {
-            return await new YunApiRequestCommand<QueryTaskModelFeaturesResponse>(GetHttpClient(), request).ExecuteAsync();
+            return await new YunApiRequestCommand<QueryTaskModelFeaturesResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<GetShareDirInfoResponse>> GetShareDirInfoAsync()
         {
-            return await new YunApiRequestCommand<GetShareDirInfoResponse>(GetHttpClient(), new GetShareDirInfoRequest()).ExecuteAsync();
+            return await new YunApiRequestCommand<GetShareDirInfoResponse>(GetHttpClient(), new GetShareDirInfoRequest()) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<Result<GetFtpInfoResponse>> GetFtpInfoAsync()
         {
-            return await new YunApiRequestCommand<GetFtpInfoResponse>(GetHttpClient(), new GetFtpInfoRequest()).ExecuteAsync();
+            return await new YunApiRequestCommand<GetFtpInfoResponse>(GetHttpClient(), new GetFtpInfoRequest()) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
         }
 
         public async Task<bool> DownloadNdsDataAsync(string fileUrl,string localPath,string fileName=null)
@@ -170,7 +171,9 @@ namespace YunApiSDK
                 Uri uri = new Uri(Encoding.UTF8.GetString(bytes));
                 string sourcefileName = Path.GetFileName(uri.LocalPath);
 
-                using (var httpResponse = await GetHttpClient().GetAsync(uri))
+                var httpRequest = new HttpRequestMessage(HttpMethod.Get, uri);
+                ProcessHttpHeader(httpRequest.Headers);
+                using (var httpResponse = await GetHttpClient().SendAsync(httpRequest))
                 {
                     if (!httpResponse.IsSuccessStatusCode) return false;
                     string destFilePath = CombineWithinFolder(localPath, string.IsNullOrWhiteSpace(fileName) ? sourcefileName : fileName);
@@ -210,7 +213,6 @@ namespace YunApiSDK
         {
             if (client != null)
             {
-                ProcessHttpHeader(client);
                 return client;
             }
             if(httpClientFactory ==null)
@@ -218,20 +220,18 @@ namespace YunApiSDK
 
             var httpClient = httpClientFactory.CreateClient();
             httpClient.BaseAddress = new Uri(apiUrl);
-            ProcessHttpHeader(httpClient);
             return httpClient;
         }
 
-        private void ProcessHttpHeader(HttpClient httpClient)
+        private void ProcessHttpHeader(HttpRequestHeaders headers)
         {
-            httpClient.DefaultRequestHeaders.Clear();
-            httpClient.DefaultRequestHeaders.Add("partnerID", partnerID);
+            headers.Add("partnerID", partnerID);
 
             string timeStampData = Extensions.DateTimeToUnixTimestamp(DateTime.Now).ToString();
             
-            httpClient.DefaultRequestHeaders.Add("timeStampData", timeStampData);
+            headers.Add("timeStampData", timeStampData);
             string shaKeyData = Extensions.SHA256Encrypt(partnerID + secretKey + timeStampData);
-            httpClient.DefaultRequestHeaders.Add("shaKeyData", shaKeyData);
+            headers.Add("shaKeyData", shaKeyData);
         }
 
         public void Dispose()

@@ -158,6 +158,14 @@ namespace YunApiSDK.Tests
         }
 
         [Fact]
+        public async Task CallsAtTheSameTimeOnOneClientAreEachSigned()
+        {
+            var results = await Task.WhenAll(Enumerable.Range(0, 1000).Select(i => Task.Run(() => client.GetFtpInfoAsync())));
+
+            Assert.All(results, r => Assert.Equal(200, r.Status.Code));
+        }
+
+        [Fact]
         public async Task ShareDirInfoThroughAClientGivenAnHttpClient()
         {
             using var httpClient = new HttpClient();

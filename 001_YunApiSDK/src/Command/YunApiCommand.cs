@@ -1,5 +1,6 @@
 using System;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Text.Json;
 using System.Threading.Tasks;
 using YunApiSDK.Common;
@@ -10,6 +11,12 @@ namespace YunApiSDK.Command
     {
         protected readonly HttpClient httpClient;
 
+        /// <summary>
+        /// Adds the signature headers to each request itself, so a shared HttpClient's default
+        /// headers are never changed while another call is using them.
+        /// </summary>
+        public Action<HttpRequestHeaders> ProcessHttpHeader { get; set; }
+
         public YunApiCommand(HttpClient httpClient)
         {
             this.httpClient = httpClient;
@@ -17,7 +24,9 @@ namespace YunApiSDK.Command
 
         protected async Task<string> ExecutePostAsync(string router, HttpContent httpContent)
         {
-            var apiResp = await httpClient.PostAsync(router, httpContent);
+            var httpRequest = new HttpRequestMessage(HttpMethod.Post, router) { Content = httpContent };
+            ProcessHttpHeader?.Invoke(httpRequest.Headers);
+            var apiResp = await httpClient.SendAsync(httpRequest);
             // Throws HttpRequestException on a non-success status before the body is read. Callers
             // never see an error body.
             apiResp.EnsureSuccessStatusCode();
@@ -26,7 +35,9 @@ namespace YunApiSDK.Command
 
         protected async Task<string> ExecutePutAsync(string router, HttpContent httpContent)
         {
-            var apiResp = await httpClient.PutAsync(router, httpContent);
+            var httpRequest = new HttpRequestMessage(HttpMethod.Put, router) { Content = httpContent };
+            ProcessHttpHeader?.Invoke(httpRequest.Headers);
+            var apiResp = await httpClient.SendAsync(httpRequest);
             apiResp.EnsureSuccessStatusCode();
             return await apiResp.Content.ReadAsStringAsync();
         }

@@ -9,8 +9,8 @@ namespace YunApiSDK.Common
     {
         public static long DateTimeToUnixTimestamp(DateTime time)
         {
-            DateTime dateTimeStart = new DateTime(1970, 1, 1) + TimeZoneInfo.Local.BaseUtcOffset;
-            TimeSpan toNow1 = time - dateTimeStart;
+            DateTime dateTimeStart = new DateTime(1970, 1, 1);
+            TimeSpan toNow1 = time.ToUniversalTime() - dateTimeStart;
             return (long)toNow1.TotalSeconds;
         }
 
@@ -45,12 +45,13 @@ namespace YunApiSDK.Common
             if (pToEncrypt.Length == 0) return pToEncrypt;
             string m_keys = "CHANGEME";
 
-            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            using DESCryptoServiceProvider des = new DESCryptoServiceProvider();
             byte[] inputByteArray = System.Text.Encoding.UTF8.GetBytes(pToEncrypt);
             des.Key = System.Text.Encoding.ASCII.GetBytes(m_keys);
             des.IV = System.Text.Encoding.ASCII.GetBytes(m_keys);
             System.IO.MemoryStream ms0 = new System.IO.MemoryStream();
-            CryptoStream cs0 = new CryptoStream(ms0, des.CreateEncryptor(), System.Security.Cryptography.CryptoStreamMode.Write);
+            using ICryptoTransform encryptor = des.CreateEncryptor();
+            using CryptoStream cs0 = new CryptoStream(ms0, encryptor, System.Security.Cryptography.CryptoStreamMode.Write);
             cs0.Write(inputByteArray, 0, inputByteArray.Length);
             cs0.FlushFinalBlock();
             StringBuilder ret0 = new StringBuilder();

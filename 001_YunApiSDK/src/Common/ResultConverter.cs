@@ -77,7 +77,9 @@ namespace YunApiSDK.Common
 
         public override void Write(Utf8JsonWriter writer, Result<T> value, JsonSerializerOptions options)
         {
-            JsonSerializer.Serialize(writer, value, options);
+            // Writes the status and data as a plain object: serializing value itself with these
+            // options would come back to this converter without end.
+            JsonSerializer.Serialize(writer, new { value.Status, value.Data }, options);
         }
     }
 }
