@@ -10,8 +10,8 @@ namespace YunApiSDK.Common
         public static long DateTimeToUnixTimestamp(DateTime time)
         {
             DateTime dateTimeStart = new DateTime(1970, 1, 1);
-            TimeSpan toNow1 = time.ToUniversalTime() - dateTimeStart;
-            return (long)toNow1.TotalSeconds;
+            TimeSpan toNow = time.ToUniversalTime() - dateTimeStart;
+            return (long)toNow.TotalSeconds;
         }
 
 
@@ -43,26 +43,26 @@ namespace YunApiSDK.Common
         public static string EIPEncrypt(string pToEncrypt)
         {
             if (pToEncrypt.Length == 0) return pToEncrypt;
-            string m_keys = "CHANGEME";
+            string key = "CHANGEME";
 
             using DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-            byte[] inputByteArray = System.Text.Encoding.UTF8.GetBytes(pToEncrypt);
-            des.Key = System.Text.Encoding.ASCII.GetBytes(m_keys);
-            des.IV = System.Text.Encoding.ASCII.GetBytes(m_keys);
-            System.IO.MemoryStream ms0 = new System.IO.MemoryStream();
+            byte[] inputByteArray = Encoding.UTF8.GetBytes(pToEncrypt);
+            des.Key = Encoding.ASCII.GetBytes(key);
+            des.IV = Encoding.ASCII.GetBytes(key);
+            MemoryStream ms = new MemoryStream();
             using ICryptoTransform encryptor = des.CreateEncryptor();
-            using CryptoStream cs0 = new CryptoStream(ms0, encryptor, System.Security.Cryptography.CryptoStreamMode.Write);
-            cs0.Write(inputByteArray, 0, inputByteArray.Length);
-            cs0.FlushFinalBlock();
-            StringBuilder ret0 = new StringBuilder();
-            byte[] b = ms0.ToArray();
+            using CryptoStream cs = new CryptoStream(ms, encryptor, CryptoStreamMode.Write);
+            cs.Write(inputByteArray, 0, inputByteArray.Length);
+            cs.FlushFinalBlock();
+            StringBuilder ret = new StringBuilder();
+            byte[] b = ms.ToArray();
 
             foreach (byte bb in b)
             {
-                ret0.AppendFormat("{0:X2}", bb);
+                ret.AppendFormat("{0:X2}", bb);
             }
 
-            return ret0.ToString();
+            return ret.ToString();
         }
 
         /// <summary>
@@ -72,12 +72,12 @@ namespace YunApiSDK.Common
         /// <returns>生成后的摘要</returns>
         public static string SHA256Encrypt(string data)
         {
-            byte[] SHA256Data = Encoding.UTF8.GetBytes(data);
-            byte[] Result = SHA256.Create().ComputeHash(SHA256Data);
+            byte[] sha256Data = Encoding.UTF8.GetBytes(data);
+            byte[] result = SHA256.Create().ComputeHash(sha256Data);
             var sb = new StringBuilder();
-            for (int i = 0; i < Result.Length; i++)
+            for (int i = 0; i < result.Length; i++)
             {
-                sb.Append(Result[i].ToString("X2"));
+                sb.Append(result[i].ToString("X2"));
             }
             return sb.ToString();
         }
