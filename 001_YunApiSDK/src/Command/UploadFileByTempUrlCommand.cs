@@ -81,13 +81,13 @@ namespace YunApiSDK.Command
         {
             // A stream opened here from a path belongs to this command. A stream passed in by the
             // caller stays the caller's to close.
-            Stream fileSteam = GetStream();
-            var fileSteamContent = new StreamContent(fileSteam);
+            Stream fileStream = GetStream();
+            var fileStreamContent = new StreamContent(fileStream);
             try
             {
                 // With the one-argument constructors the url field is null, so the PUT goes to the
                 // client's base address.
-                return await ExecutePutAsync(url, fileSteamContent);
+                return await ExecutePutAsync(url, fileStreamContent);
             }
             catch (Exception)
             {
@@ -99,8 +99,8 @@ namespace YunApiSDK.Command
                 // that wraps it. This check on filePath must match the branch GetStream takes.
                 if (!string.IsNullOrWhiteSpace(filePath))
                 {
-                    fileSteam.Dispose();
-                    fileSteamContent.Dispose();
+                    fileStream.Dispose();
+                    fileStreamContent.Dispose();
                 }
             }
         }

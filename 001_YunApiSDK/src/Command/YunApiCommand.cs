@@ -66,8 +66,7 @@ namespace YunApiSDK.Command
             // A fresh options object and converter are built on every call, so nothing is shared
             // between requests.
             options.Converters.Add(new ResultConverter<T>());
-            var result = JsonSerializer.Deserialize<Result<T>>(content, options);
-            return result;
+            return JsonSerializer.Deserialize<Result<T>>(content, options);
         }
 
         /// <summary>
@@ -80,8 +79,7 @@ namespace YunApiSDK.Command
             {
                 PropertyNamingPolicy = JsonNamingPolicy.CamelCase
             };
-            var result = JsonSerializer.Deserialize<T>(content, options);
-            return result;
+            return JsonSerializer.Deserialize<T>(content, options);
         }
 
         protected async Task<string> ExecutePutAsync(string router, HttpContent httpContent)
