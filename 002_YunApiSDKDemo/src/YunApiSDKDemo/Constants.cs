@@ -6,7 +6,7 @@ namespace YunApiSDKDemo
         /// These are placeholders, read by the code-injection demos.
         /// </summary>
         public const string PARTNERID = "YOUR_PARTNER_ID";
-        public const string PARTNETKEY = "YOUR_PARTNER_KEY";
+        public const string PARTNERKEY = "YOUR_PARTNER_KEY";
         /// <summary>
         /// Both addresses are used only by the code-injection demos. The environment variables
         /// SERVERADDRESS and CALLBACKURL, when set, take their place.

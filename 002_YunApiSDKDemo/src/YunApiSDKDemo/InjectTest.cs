@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
 using System.Net.Http;
@@ -26,7 +25,7 @@ namespace YunApiSDKDemo
             // The path is relative to the program's own folder, where the build copies
             // configs/server.json.
             IConfiguration installDemoConfigure = new ConfigurationBuilder()
-                .AddJsonFile($"configs/server.json")
+                .AddJsonFile("configs/server.json")
                 .Build();
             // Bind fills only the keys the section holds, and properties the file leaves out keep
             // their defaults.
@@ -51,7 +50,7 @@ namespace YunApiSDKDemo
             var option = new YunApiConfig()
             {
                 PartnerID = Constants.PARTNERID,
-                SecretKey = Constants.PARTNETKEY,
+                SecretKey = Constants.PARTNERKEY,
                 ApiServer = Constants.SERVERADDRESS, //注册地址
             };
             var httpClient = new HttpClient() { Timeout = TimeSpan.FromSeconds(40) }; //自定义访问一个URL的超时时间(可以省略,默认为100秒)
@@ -72,7 +71,7 @@ namespace YunApiSDKDemo
             var option = new YunApiConfig()
             {
                 PartnerID = Constants.PARTNERID,
-                SecretKey = Constants.PARTNETKEY,
+                SecretKey = Constants.PARTNERKEY,
                 ApiServer = Constants.SERVERADDRESS, //注册地址
             };
             YunApiClient yunApiClient = new YunApiClient(option.PartnerID, option.SecretKey, option.ApiServer);

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
 using YunApiSDK;
@@ -23,7 +22,7 @@ namespace YunApiSDKDemo
 
             YunApiConfig yunApiClientConfiguration = new YunApiConfig();
             IConfiguration installDemoConfigure = new ConfigurationBuilder()
-                .AddJsonFile($"configs/server.json")
+                .AddJsonFile("configs/server.json")
                 .Build();
             installDemoConfigure
                 .GetSection("YunApiClientConfiguration")

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using YunApiSDK;
 using YunApiSDK.Model;
@@ -25,28 +24,28 @@ namespace YunApiSDKDemo
             Console.WriteLine("CallbackURL:" + callbackUrl);
 
             //1.调用转换与文件上传接口
-            string filePath = $"test.zip";
+            string filePath = "test.zip";
             // The upload request is built only to print its URL and is never executed.
             var uploadRequest = new GetPresignedUrlRequest()
             {
                 FileName = Path.GetFileName(filePath),
             };
-            Console.WriteLine($"-----------------------------------------------------");
-            Console.WriteLine($"文件上传URL：" + uploadRequest.Action);
+            Console.WriteLine("-----------------------------------------------------");
+            Console.WriteLine("文件上传URL：" + uploadRequest.Action);
             Console.WriteLine();
 
             //调用转换接口，主要用于指定转换之后的文件类型，转换方式，压缩级别等参数,返回成功的时候会返回OSS文件地址
-            var ConvertTaskRequest = new InsertConvertFormatTaskRequest()
+            var convertTaskRequest = new InsertConvertFormatTaskRequest()
             {
                 InputFiles = "doc.docx",
                 OutputExt = "pdf",
                 ReturnURL = callbackUrl,
             };
-            Console.WriteLine($"-----------------------------------------------------");
-            Console.WriteLine($"任务创建URL：" + ConvertTaskRequest.Action);
+            Console.WriteLine("-----------------------------------------------------");
+            Console.WriteLine("任务创建URL：" + convertTaskRequest.Action);
 
             // response.Data is null when the call fails or the body can't be deserialised.
-            var response = await yunapiClient.InsertConvertFormatTaskAsync(ConvertTaskRequest);
+            var response = await yunapiClient.InsertConvertFormatTaskAsync(convertTaskRequest);
             InsertTaskResponse result = response.Data;
             //返回ServerAddress,TaskId,State,OSSUrl,Code等属性
             if (result != null)
