@@ -1,4 +1,5 @@
 using System;
+using System.Security.Cryptography;
 using System.Text;
 
 namespace YunApiSDKCallBackDemo.Common
@@ -12,7 +13,7 @@ namespace YunApiSDKCallBackDemo.Common
         /// </summary>
         public static string SHA256Encrypt(string data)
         {
-            System.Security.Cryptography.SHA256 sha256 = System.Security.Cryptography.SHA256.Create();
+            SHA256 sha256 = SHA256.Create();
             byte[] dataBytes = Encoding.UTF8.GetBytes(data);
 
             byte[] bytes = sha256.ComputeHash(dataBytes);
@@ -25,8 +26,8 @@ namespace YunApiSDKCallBackDemo.Common
         /// </summary>
         public static string EIPEncryptMd5(string msg)
         {
-            System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
-            byte[] bytes = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(msg));
+            MD5 md5 = MD5.Create();
+            byte[] bytes = md5.ComputeHash(Encoding.UTF8.GetBytes(msg));
             string str = "";
             foreach (var item in bytes)
             {
