@@ -24,20 +24,21 @@ namespace YunApiSDK.Command
 
         protected async Task<string> ExecutePostAsync(string router, HttpContent httpContent)
         {
-            var httpRequest = new HttpRequestMessage(HttpMethod.Post, router) { Content = httpContent };
-            ProcessHttpHeader?.Invoke(httpRequest.Headers);
-            var apiResp = await httpClient.SendAsync(httpRequest);
-            // Throws HttpRequestException on a non-success status before the body is read. Callers
-            // never see an error body.
-            apiResp.EnsureSuccessStatusCode();
-            return await apiResp.Content.ReadAsStringAsync();
+            return await SendAsync(HttpMethod.Post, router, httpContent);
         }
 
         protected async Task<string> ExecutePutAsync(string router, HttpContent httpContent)
         {
-            var httpRequest = new HttpRequestMessage(HttpMethod.Put, router) { Content = httpContent };
+            return await SendAsync(HttpMethod.Put, router, httpContent);
+        }
+
+        private async Task<string> SendAsync(HttpMethod method, string router, HttpContent httpContent)
+        {
+            var httpRequest = new HttpRequestMessage(method, router) { Content = httpContent };
             ProcessHttpHeader?.Invoke(httpRequest.Headers);
             var apiResp = await httpClient.SendAsync(httpRequest);
+            // Throws HttpRequestException on a non-success status before the body is read. Callers
+            // never see an error body.
             apiResp.EnsureSuccessStatusCode();
             return await apiResp.Content.ReadAsStringAsync();
         }
