@@ -73,7 +73,7 @@ namespace YunApiSDK
         }
         public async Task<Result<GetPresignedUrlResponse>> GetPresignedUploadUrlAsync(GetPresignedUrlRequest request)
         {
-            return await new YunApiRequestCommand<GetPresignedUrlResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<GetPresignedUrlResponse>(request).ExecuteAsync();
         }
 
         public async Task<string> UploadFileByNdsFileUrlAsync(string url, string filePath)
@@ -88,78 +88,78 @@ namespace YunApiSDK
 
          public async Task<Result<InsertTaskResponse>> InsertTaskAsync(InsertTaskRequest request)
         {
-            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<InsertTaskResponse>(request).ExecuteAsync();
         }
 
         public async Task<Result<BatchInsertTaskResponse>> BatchInsertTaskAsync(BatchInsertTaskRequest request)
         {
-            return await new YunApiRequestCommand<BatchInsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<BatchInsertTaskResponse>(request).ExecuteAsync();
         }
 
         public async Task<Result<InsertTaskResponse>> InsertPartConvertAddTaskAsync(InsertPartConvertAddTaskRequest request)
         {
-            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<InsertTaskResponse>(request).ExecuteAsync();
         }
 
         public async Task<Result<InsertTaskResponse>> InsertPartConvertUpdateTaskAsync(InsertPartConvertUpdateTaskRequest request)
         {
-            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<InsertTaskResponse>(request).ExecuteAsync();
         }
 
         public async Task<Result<InsertTaskResponse>> InsertHtmlConvertTaskAsync(InsertHtmlConvertTaskRequest request)
         {
-            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<InsertTaskResponse>(request).ExecuteAsync();
         }
 
         public async Task<Result<InsertTaskResponse>> InsertConvertFormatTaskAsync(InsertConvertFormatTaskRequest request)
         {
-            return await new YunApiRequestCommand<InsertTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<InsertTaskResponse>(request).ExecuteAsync();
         }
 
         public async Task<Result> RemoveTaskAsync(RemoveTaskRequest request)
         {
-            return await new YunApiRequestCommand<Result>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.Execute2Async();
+            return await CreateCommand<Result>(request).Execute2Async();
         }
         
 
         public async Task<Result<QueryTaskResponse>> QueryTaskAsync(QueryTaskRequest request)
         {
-            return await new YunApiRequestCommand<QueryTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<QueryTaskResponse>(request).ExecuteAsync();
         }
 
         public async Task<Result<QueryTaskDetailResponse>> QueryTaskDetailAsync(QueryTaskDetailRequest request)
         {
-            return await new YunApiRequestCommand<QueryTaskDetailResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<QueryTaskDetailResponse>(request).ExecuteAsync();
         }
 
         public async Task<Result<System.Collections.Generic.List<ModelDataInfo>>> QueryTaskModelInfoAsync(QueryTaskModelInfoRequest request)
         {
-            return await new YunApiRequestCommand<System.Collections.Generic.List<ModelDataInfo>>(GetHttpClient(),request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<System.Collections.Generic.List<ModelDataInfo>>(request).ExecuteAsync();
         }
 
         public async Task<Result<System.Collections.Generic.List<QueryMultiTaskResponse>>> QueryMultiTaskAsync(QueryMultiTaskRequest request)
         {
-            return await new YunApiRequestCommand<System.Collections.Generic.List<QueryMultiTaskResponse>>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<System.Collections.Generic.List<QueryMultiTaskResponse>>(request).ExecuteAsync();
         }
 
         public async Task<Result<QueryBatchTaskResponse>> QueryBatchTaskAsync(QueryBatchTaskRequest request)
         {
-            return await new YunApiRequestCommand<QueryBatchTaskResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<QueryBatchTaskResponse>(request).ExecuteAsync();
         }
 
         public async Task<Result<QueryTaskModelFeaturesResponse>> QueryTaskModelFeaturesAsync(QueryTaskModelFeaturesRequest request)
         {
-            return await new YunApiRequestCommand<QueryTaskModelFeaturesResponse>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<QueryTaskModelFeaturesResponse>(request).ExecuteAsync();
         }
 
         public async Task<Result<GetShareDirInfoResponse>> GetShareDirInfoAsync()
         {
-            return await new YunApiRequestCommand<GetShareDirInfoResponse>(GetHttpClient(), new GetShareDirInfoRequest()) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<GetShareDirInfoResponse>(new GetShareDirInfoRequest()).ExecuteAsync();
         }
 
         public async Task<Result<GetFtpInfoResponse>> GetFtpInfoAsync()
         {
-            return await new YunApiRequestCommand<GetFtpInfoResponse>(GetHttpClient(), new GetFtpInfoRequest()) { ProcessHttpHeader = ProcessHttpHeader }.ExecuteAsync();
+            return await CreateCommand<GetFtpInfoResponse>(new GetFtpInfoRequest()).ExecuteAsync();
         }
 
         public async Task<bool> DownloadNdsDataAsync(string fileUrl,string localPath,string fileName=null)
@@ -207,6 +207,11 @@ namespace YunApiSDK
             if (!fullPath.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
                 throw new ArgumentException("文件名不合法", "fileName");
             return fullPath;
+        }
+
+        private YunApiRequestCommand<T> CreateCommand<T>(BaseRequest request)
+        {
+            return new YunApiRequestCommand<T>(GetHttpClient(), request) { ProcessHttpHeader = ProcessHttpHeader };
         }
 
         private HttpClient GetHttpClient()
